@@ -38,16 +38,16 @@ public class MenuUI : MonoBehaviour
     void Start()
     {
         MainMenu();
-        // A Control value other than 0 or 1 leaves both button colours as they are.
+        // The chosen control's button is greyed; a Control value other than 0 or 1 leaves both colours as they are.
         if (PlayerPrefs.GetInt("Control") == 1)
         {
-            TiltControlButton.color = new Color32(96, 96, 96, 255);
-            JoystickControlButton.color = new Color32(255, 255, 255, 255);
+            TiltControlButton.color = new Color32(255, 255, 255, 255);
+            JoystickControlButton.color = new Color32(96, 96, 96, 255);
         }
         else if (PlayerPrefs.GetInt("Control") == 0)
         {
-            JoystickControlButton.color = new Color32(96, 96, 96, 255);
-            TiltControlButton.color = new Color32(255, 255, 255, 255);
+            JoystickControlButton.color = new Color32(255, 255, 255, 255);
+            TiltControlButton.color = new Color32(96, 96, 96, 255);
         }
     }
 

@@ -15,6 +15,7 @@ static class Play
 	{
 		PlayerPrefs.DeleteAll ();
 		Social.Active = null;
+		Time.time = 0f;
 		Time.timeScale = 1f;
 		Input.acceleration = new Vector3 ();
 		CrossPlatformInputManager.SetAxis ("Horizontal", 0f);
