@@ -89,6 +89,7 @@ public static class Program
 		Console.WriteLine ("  camera y " + GameObject.FindGameObjectWithTag ("MainCamera").transform.position.y.ToString ("0.00", CultureInfo.InvariantCulture)
 			+ ", player " + (player != null ? ((Vector2)player.transform.position).ToString () : "none")
 			+ ", levels at y " + string.Join (" ", GameObject.FindGameObjectsWithTag ("Level").Select (l => l.transform.position.y.ToString ("0.00", CultureInfo.InvariantCulture)))
+			+ ", broken blocks " + Host.Objects.Count (o => o.layer == 9 && o.activeInHierarchy)
 			+ ", enemies " + GameObject.FindGameObjectsWithTag ("Enemy").Length + ", diamonds " + GameObject.FindGameObjectsWithTag ("Diamond").Length);
 	}
 }

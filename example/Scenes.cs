@@ -210,7 +210,7 @@ public static class Scenes
 	{
 		var enemy = Prefab ("Enemy", "Enemy");
 		enemy.AddComponent<SpriteRenderer> ();
-		Box<PolygonCollider2D> (enemy, 1f, 0.8f, false, 0f, -0.1f);
+		Box<PolygonCollider2D> (enemy, 1f, 0.7f, false, 0f, -0.15f);
 		var script = enemy.AddComponent<EnemyScript> ();
 		script.Speed = 3f;
 		script.GroundCheck = Make ("GroundCheck", enemy, 0f, -0.6f).transform;

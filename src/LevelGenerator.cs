@@ -57,9 +57,9 @@ public class LevelGenerator : MonoBehaviour
             Instantiate(Diamond, new Vector2(rnd.Next(-18, 18), _positionNewLevel.y - 5.8f), Quaternion.identity);
         }
 
-        // Starting levels never get an enemy; later ones get one on six draws in ten, at x = 20.25
-        // or -20.25.
-        if (!Start && rnd.Next(0, 10) < 6)
+        // Starting levels never get an enemy; later ones get one on _enemyChance draws in ten, at
+        // x = 20.25 or -20.25.
+        if (!Start && rnd.Next(0, 10) < _enemyChance)
         {
             Instantiate(Enemy, new Vector2((rnd.Next(0, 2) == 1 ? -1 : 1) * 20.25f, _positionNewLevel.y - 5.8f), Quaternion.identity);
         }
@@ -114,7 +114,7 @@ public class LevelGenerator : MonoBehaviour
 
             if (Map[1, _indexLastPillar + 1] == 0 || Map[1, _indexLastPillar + 1] == 6)
             {
-                if (Map[1, _indexLastPillar - 1] != 7)
+                if (Map[1, _indexLastPillar + 1] != 7)
                     if (Map[1, _indexLastPillar + 1] == 6)
                     {
                         Map[1, _indexLastPillar + 1] = 7;

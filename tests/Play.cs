@@ -28,6 +28,14 @@ static class Play
 		Load (scene, commands);
 	}
 
+	/// <summary>The game scene with the instruction already seen.</summary>
+	public static void Game (params string[] commands)
+	{
+		Reset ();
+		PlayerPrefs.SetInt ("Instruction", 0);
+		Load (2, commands);
+	}
+
 	public static void Load (int scene, params string[] commands)
 	{
 		Host.Load (scene);
@@ -58,6 +66,12 @@ static class Play
 		.Where (c => c != null && c.enabled).Select (c => c.gameObject.name).ToArray ();
 
 	public static T Find<T> () where T : Component => Host.Find<T> ();
+
+	public static Vector2 Player => Find<PlayerScript> ().transform.position;
+
+	public static Transform Camera => GameObject.FindGameObjectWithTag ("MainCamera").transform;
+
+	public static GameObject Spawn (GameObject prefab, float x, float y) => (GameObject)UnityEngine.Object.Instantiate (prefab, new Vector2 (x, y), Quaternion.identity);
 
 	public static GameObject Named (string name) => Host.Objects.First (o => o.name == name);
 }
