@@ -38,7 +38,7 @@ public class MenuUI : MonoBehaviour
     void Start()
     {
         MainMenu();
-        // The chosen control's button is greyed; a Control value other than 0 or 1 leaves both colours as they are.
+        // A Control value other than 0 or 1 leaves both button colours as they are.
         if (PlayerPrefs.GetInt("Control") == 1)
         {
             TiltControlButton.color = new Color32(255, 255, 255, 255);
