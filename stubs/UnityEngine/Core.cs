@@ -207,7 +207,10 @@ namespace UnityEngine
 			if (!methods.TryGetValue (key, out var method))
 				methods [key] = method = key.Item1.GetMethod (name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (method != null)
-				Guard (() => method.Invoke (target, method.GetParameters ().Length == 0 ? null : new[] { argument }) is var _);
+				Guard (() => {
+					method.Invoke (target, method.GetParameters ().Length == 0 ? null : new[] { argument });
+					return true;
+				});
 		}
 
 		static bool Guard (Func<bool> action)
