@@ -60,8 +60,6 @@ namespace UnityEngine
 			this.b = b;
 			this.a = a;
 		}
-
-		public override string ToString () => $"({r},{g},{b},{a})";
 	}
 
 	public struct Bounds
