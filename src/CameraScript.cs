@@ -60,10 +60,11 @@ public class CameraScript : MonoBehaviour
 	void UpSpeed ()
 	{
 		if (!GetComponent <GameControllerScript> ().AbleGameOver) {
-			// Each step folds the old maximum into the minimum and raises the maximum by 0.3,
-			// repeating every 5 s until the maximum reaches 2.
-			_minSpeed += _maxSpeed;
+			// Each step makes the old maximum the minimum and raises the maximum by 0.3, easing in
+			// over 5 s and repeating every 5 s until the maximum reaches 2.
+			_minSpeed = _maxSpeed;
 			_maxSpeed += 0.3f;
+			_timer = 0;
 			_time = 5;
 			if (_maxSpeed < 2f)
 				Invoke ("UpSpeed", 5f);

@@ -22,7 +22,7 @@ public class GameControllerScript : MonoBehaviour
 	float _lerpCounter;
 	GameUI _gameUI;
 	float _yPositionRespawnLevel;
-	float _timeScale;
+	public float _timeScale;
 	AudioSource _audioSource;
 
 	void Start ()

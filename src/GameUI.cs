@@ -42,10 +42,10 @@ public class GameUI : MonoBehaviour
 			// Escape pauses only from play and resumes only from pause; on other screens it does
 			// nothing.
 			if (PlayGameCanvas.enabled && !PauseCanvas.enabled) {
-				Time.timeScale = 0.000001f;
+				GC._timeScale = 0.000001f;
 				Pause ();
 			} else if (PauseCanvas.enabled) {
-				Time.timeScale = 1f;
+				GC._timeScale = 1f;
 				InGame ();
 			}
 		}
@@ -114,7 +114,7 @@ public class GameUI : MonoBehaviour
 		RespawnCanvas.enabled = false;
 		PauseCanvas.enabled = false;
 		InstructionCanvas.enabled = true;
-		Time.timeScale = 0.00001f;
+		GC._timeScale = 0.00001f;
 		if (PlayerPrefs.GetInt ("Instruction") == 1)
 			InstructionsImage.sprite = TiltInstruction;
 		else if (PlayerPrefs.GetInt ("Instruction") == 2)
@@ -123,7 +123,7 @@ public class GameUI : MonoBehaviour
 
 	public void CloseInstruction ()
 	{
-		Time.timeScale = 1f;
+		GC._timeScale = 1f;
 		// Set to 0 so the instruction is not shown again.
 		PlayerPrefs.SetInt ("Instruction", 0);
 		InGame ();

@@ -20,6 +20,7 @@ public class LevelGenerator : MonoBehaviour
     private int _enemyChance;
 
     private XmlDocument LevelsDocument;
+    private Random rnd = new Random();
 
     void Start ()
 	{
@@ -48,8 +49,6 @@ public class LevelGenerator : MonoBehaviour
 
     void AddLevel(bool Start)
     {
-        Random rnd = new Random();
-
         // Next's upper bound is exclusive, so this is one chance in twenty; x is a whole number
         // from -18 to 17.
         if (rnd.Next(0, 20) == 5)
@@ -68,6 +67,7 @@ public class LevelGenerator : MonoBehaviour
 
         int[,] Map = new int[2, 16];
         bool HasPillar = false;
+        int IndexPillar = 0;
 
         // Redraws until the layout differs from the previous one. Index 0 is never picked, and
         // starting levels use only indices 1 to 10.
@@ -86,7 +86,7 @@ public class LevelGenerator : MonoBehaviour
                 if (Convert.ToInt16(level.ChildNodes[i].Attributes[2].Value) == 8)
                 {
                     HasPillar = true;
-                    _indexLastPillar = Convert.ToInt16(level.ChildNodes[i].Attributes[1].Value);
+                    IndexPillar = Convert.ToInt16(level.ChildNodes[i].Attributes[1].Value);
                 }
             }
 
@@ -140,8 +140,9 @@ public class LevelGenerator : MonoBehaviour
             }
         }
 
-        // Set after the patch above, so the next level sees this one's pillar flag.
+        // Set after the patch above, so the next level sees this one's pillar flag and column.
         _lastLevelHavePillar = HasPillar;
+        _indexLastPillar = IndexPillar;
 
         level1.GetComponent<LevelScript>().Build(Map);
         _indexLastLevel = indexRandomLevel;

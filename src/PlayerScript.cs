@@ -80,8 +80,11 @@ public class PlayerScript : MonoBehaviour
         if (_isGrounded)
         {
             // Clearing Hit on the ground lets the ram break at most one block per airborne
-            // stretch.
-            Ram.GetComponent<RamScript>().Hit = false;
+            // stretch. The ram is gone once the player is destroyed.
+            if (Ram)
+            {
+                Ram.GetComponent<RamScript>().Hit = false;
+            }
             // On the ground, input sets horizontal speed directly. For example, full tilt (1) in
             // tilt mode gives 20.
             _rigidbody.velocity = new Vector2(_move * _speed, _rigidbody.velocity.y);

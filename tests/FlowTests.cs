@@ -5,7 +5,7 @@ using Xunit;
 public class FlowTests
 {
 	// The player rolls onto the start marker, so the camera moves, and is left standing until the kill zone takes it.
-	static readonly string[] StartCameraAndStand = { "wait 2.1", "tilt 0.5", "wait 0.15", "tilt 0", "wait 3" };
+	static readonly string[] StartCameraAndStand = { "wait 2.1", "tilt 0.5", "wait 0.15", "tilt 0", "wait 3.5" };
 
 	static void Game (int diamonds, params string[] commands)
 	{
@@ -95,8 +95,15 @@ public class FlowTests
 		Assert.True (Play.Camera.position.y > y + 0.3f);
 		Play.Run ("key Escape", "wait 0.1");
 		Assert.Equal (new[] { "PlayGame", "Pause" }, Play.Canvases ());
-		Play.Run ("key Escape", "wait 0.1");
+		y = Play.Camera.position.y;
+		Play.Run ("wait 1");
+		Assert.Equal (y, Play.Camera.position.y, 3);
+		Play.Run ("key Escape", "wait 0.5");
 		Assert.Equal (new[] { "PlayGame" }, Play.Canvases ());
+		Assert.True (Play.Camera.position.y > y + 0.3f);
+		// Escape also resumes from the Pause button.
+		Play.Run ("click GameControllerScript Pause", "wait 0.1", "key Escape", "wait 0.5");
+		Assert.True (Play.Camera.position.y > y + 1f);
 	}
 
 	[Fact]
@@ -104,8 +111,9 @@ public class FlowTests
 	{
 		Play.Reset ();
 		PlayerPrefs.SetInt ("Instruction", 2);
-		Play.Load (2, "wait 0.1");
+		Play.Load (2, "wait 3", "tilt 0.5", "wait 0.5", "tilt 0");
 		Assert.Equal (new[] { "Instruction" }, Play.Canvases ());
+		Assert.Equal (0f, Play.Player.x, 2);
 		Assert.Equal ("JoystickInstruction", Play.Find<GameUI> ().InstructionsImage.sprite.name);
 		Play.Run ("click GameUI CloseInstruction");
 		Assert.Equal (0, PlayerPrefs.GetInt ("Instruction"));

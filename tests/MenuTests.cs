@@ -69,7 +69,7 @@ public class MenuTests
 		Assert.Equal ((0, 0, 1), (PlayerPrefs.GetInt ("Diamonds"), PlayerPrefs.GetInt ("Skin 2"), PlayerPrefs.GetInt ("SelectedSkin")));
 		Play.Run ("click SkinScript ChangeSkin -1", "wait 1", "click SkinScript ChangeSkin -1");
 		Assert.Equal ("Select", shop.SkinInfo.text);
-		Play.Load (2, "wait 0.6");
+		Play.Load (2, "wait 0.1", "click GameUI CloseInstruction", "wait 0.6");
 		Assert.Equal ("Skin 1", Play.Find<PlayerScript> ().Ball.GetComponent<SpriteRenderer> ().sprite.name);
 	}
 

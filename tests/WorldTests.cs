@@ -50,18 +50,27 @@ public class WorldTests
 		Play.Game ("wait 0.1");
 		var generator = Play.Find<LevelGenerator> ();
 		var field = (string name) => typeof(LevelGenerator).GetField (name, BindingFlags.Instance | BindingFlags.NonPublic);
+		// Draws the given level under a pillar at column 8; gives the tags at a column of its bottom row.
+		var under = (int number) => {
+			do {
+				field ("_lastLevelHavePillar").SetValue (generator, true);
+				field ("_indexLastPillar").SetValue (generator, 8);
+				ReplaceLowestLevel ();
+			} while ((int)field ("_indexLastLevel").GetValue (generator) != number);
+			var top = GameObject.FindGameObjectsWithTag ("Level").OrderBy (l => l.transform.position.y).Last ();
+			var bottomRow = top.GetComponentsInChildren<BoxCollider2D> ().Where (b => Math.Abs (b.transform.position.y - (top.transform.position.y - 7.81f)) < 0.1f).ToArray ();
+			return (int column) => bottomRow.Where (b => Math.Abs (b.transform.position.x - (-17.85f + 2.38f * column)) < 0.1f).Select (b => b.tag).OrderBy (t => t).ToArray ();
+		};
 		// Level 10's bottom row holds ice (5) at column 7 and nothing at 9: under a pillar at column 8 both become ice.
-		do {
-			field ("_lastLevelHavePillar").SetValue (generator, true);
-			field ("_indexLastPillar").SetValue (generator, 8);
-			ReplaceLowestLevel ();
-		} while ((int)field ("_indexLastLevel").GetValue (generator) != 10);
-		var top = GameObject.FindGameObjectsWithTag ("Level").OrderBy (l => l.transform.position.y).Last ();
-		var bottomRow = top.GetComponentsInChildren<BoxCollider2D> ().Where (b => Math.Abs (b.transform.position.y - (top.transform.position.y - 7.81f)) < 0.1f);
-		var cell = (int column) => bottomRow.Where (b => Math.Abs (b.transform.position.x - (-17.85f + 2.38f * column)) < 0.1f).Select (b => b.tag).OrderBy (t => t).ToArray ();
+		var cell = under (10);
 		Assert.Equal (new[] { "IceBlockL", "IceBlockR" }, cell (7));
 		Assert.Empty (cell (8));
 		Assert.Equal (new[] { "IceBlockL" }, cell (9));
+		// Level 7 has its own pillar at column 12: the patch still clears column 8 and leaves 13 empty.
+		cell = under (7);
+		Assert.NotEmpty (cell (7));
+		Assert.Empty (cell (8));
+		Assert.Empty (cell (13));
 	}
 
 	[Fact]
@@ -123,14 +132,14 @@ public class WorldTests
 		Assert.Equal (-1.22f, Play.Camera.position.y, 2);
 		Play.Run ("tilt 0.5", "wait 0.15", "tilt 0", "wait 0.1");
 		UnityEngine.Object.Destroy (Play.Find<PlayerScript> ().gameObject);
-		var rise = new float[3];
+		var rise = new float[10];
 		for (int second = 0; second < 10; second++) {
 			var y = Play.Camera.position.y;
 			Play.Run ("wait 1");
-			if (second == 1 || second == 5 || second == 9)
-				rise [second / 4] = Play.Camera.position.y - y;
+			rise [second] = Play.Camera.position.y - y;
 		}
-		Assert.True (rise [0] < rise [1] && rise [1] < rise [2]);
+		// Each speed step eases from the last top speed to one 0.3 higher, up to 2.1.
+		Assert.True (rise [1] < rise [5] && rise [5] < rise [9] && rise.Max () < 2.1f);
 		var cameraScript = Play.Find<CameraScript> ();
 		Assert.Equal (250, cameraScript.UpEdge.GetComponent<ParticleSystem> ().maxParticles);
 		Assert.Equal (Play.Camera.position.y + 12.8f, cameraScript.UpEdge.transform.position.y, 1);
