@@ -10,7 +10,7 @@ public class AdvertisingController : MonoBehaviour, IVideoAdListener
 
 	GameUI UI;
 	GameControllerScript GC;
-	bool _videoFineshed;
+	bool _videoFinished;
 	string appKey = "YOUR_APPODEAL_APP_KEY";
 
 	// Use this for initialization
@@ -29,7 +29,7 @@ public class AdvertisingController : MonoBehaviour, IVideoAdListener
 		UI.InGame ();
 		// Cleared on every show so only a finish reported during this video leads to a respawn
 		// when it closes.
-		_videoFineshed = false;
+		_videoFinished = false;
 	}
 
 	public void ShowInterstitial ()
@@ -47,7 +47,7 @@ public class AdvertisingController : MonoBehaviour, IVideoAdListener
 
 	public void onVideoClosed ()
 	{
-		if (_videoFineshed)
+		if (_videoFinished)
 			GC.Respawn ();
 		else
 			UI.GameOver ();
@@ -55,7 +55,7 @@ public class AdvertisingController : MonoBehaviour, IVideoAdListener
 
 	public void onVideoFinished ()
 	{
-		_videoFineshed = true;
+		_videoFinished = true;
 		UI.InGame ();
 	}
 
