@@ -91,7 +91,7 @@ public class LevelGenerator : MonoBehaviour
             }
 
 
-        GameObject level1 = Instantiate(Level, _positionNewLevel, Quaternion.identity) as GameObject;
+        GameObject levelObject = Instantiate(Level, _positionNewLevel, Quaternion.identity) as GameObject;
 
         // Clears the new bottom-row cell where the previous level's pillar stands. On the left, 0
         // becomes 6 and 5 becomes 7; on the right, 0 becomes 5 and 6 becomes 7. The column must
@@ -144,7 +144,7 @@ public class LevelGenerator : MonoBehaviour
         _lastLevelHavePillar = HasPillar;
         _indexLastPillar = IndexPillar;
 
-        level1.GetComponent<LevelScript>().Build(Map);
+        levelObject.GetComponent<LevelScript>().Build(Map);
         _indexLastLevel = indexRandomLevel;
         _positionNewLevel.y += 10.01f;
     }

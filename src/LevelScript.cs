@@ -35,11 +35,11 @@ public class LevelScript : MonoBehaviour
 	        {
 	            if (Map[i, j] == 7)
 	            {
-                    GameObject Block1 = (GameObject)Instantiate(Blocks[4], new Vector2(x, y), Quaternion.identity);
-	                Block1.transform.parent = gameObject.transform;
+                    GameObject block = (GameObject)Instantiate(Blocks[4], new Vector2(x, y), Quaternion.identity);
+	                block.transform.parent = gameObject.transform;
 
-                    Block1 = (GameObject)Instantiate(Blocks[5], new Vector2(x, y), Quaternion.identity);
-                    Block1.transform.parent = gameObject.transform;
+                    block = (GameObject)Instantiate(Blocks[5], new Vector2(x, y), Quaternion.identity);
+                    block.transform.parent = gameObject.transform;
 	            }
                 else
                     if (Map[i, j] == 8)
@@ -47,15 +47,15 @@ public class LevelScript : MonoBehaviour
                         // The pillar rises 11 blocks upward from its own cell.
                         for (int k = 0; k < 11; k++)
                         {
-                            GameObject Block1 = (GameObject)Instantiate(Blocks[1], new Vector2(x, y + (Blocks[1].GetComponent<SpriteRenderer>().bounds.size.y + 0.025f) * k), Quaternion.identity);
-                            Block1.transform.parent = gameObject.transform;
+                            GameObject block = (GameObject)Instantiate(Blocks[1], new Vector2(x, y + (Blocks[1].GetComponent<SpriteRenderer>().bounds.size.y + 0.025f) * k), Quaternion.identity);
+                            block.transform.parent = gameObject.transform;
                         }
                     }
                     else
                         if (Map[i, j] != 0)
                         {
-                            GameObject Block1 = (GameObject)Instantiate(Blocks[Map[i, j] - 1], new Vector2(x, y), Quaternion.identity);
-                            Block1.transform.parent = gameObject.transform;
+                            GameObject block = (GameObject)Instantiate(Blocks[Map[i, j] - 1], new Vector2(x, y), Quaternion.identity);
+                            block.transform.parent = gameObject.transform;
                         }
 
                 // Cell pitch is the width of the Blocks[1] sprite plus a 0.025 gap. Row 1 sits one

@@ -37,19 +37,19 @@ public class SkinScript : MonoBehaviour
     {
         // Skins XML nodes are in carousel order: attribute 0 is the skin id, attribute 2 the
         // price.
-        var q = _skinsXML.DocumentElement.ChildNodes;
+        var skinNodes = _skinsXML.DocumentElement.ChildNodes;
         // Swipes are ignored during a slide and at either end of the range 0..11.
         if (!LowerSkinButton.GetComponent<MoveButtonScript>().Move && !UpperSkinButton.GetComponent<MoveButtonScript>().Move && (_selectedSkin + direction >= 0) && _selectedSkin + direction <= 11)
         {
             _selectedSkin += direction;
                 if (PlayerPrefs.GetInt("Skin " + _selectedSkin) == 0)
                 {
-                    SkinInfo.text = "Price: " + q[_selectedSkin].Attributes[2].Value;
+                    SkinInfo.text = "Price: " + skinNodes[_selectedSkin].Attributes[2].Value;
                     LowerSkinButton.image.sprite = LockedSkin;
                 }
                 else
                 {
-                    if (PlayerPrefs.GetInt("SelectedSkin") == Convert.ToInt16(q[_selectedSkin].Attributes[0].Value))
+                    if (PlayerPrefs.GetInt("SelectedSkin") == Convert.ToInt16(skinNodes[_selectedSkin].Attributes[0].Value))
                     {
                         SkinInfo.text = "Selected";
                     }
@@ -57,7 +57,7 @@ public class SkinScript : MonoBehaviour
                     {
                         SkinInfo.text = "Select";
                     }
-                    LowerSkinButton.image.sprite = Skins[Convert.ToInt16(q[_selectedSkin].Attributes[0].Value)];
+                    LowerSkinButton.image.sprite = Skins[Convert.ToInt16(skinNodes[_selectedSkin].Attributes[0].Value)];
                 }
 
                 // The incoming button slides from a quarter screen width on the direction side to
@@ -73,23 +73,23 @@ public class SkinScript : MonoBehaviour
 
     public void SelectSkin()
     {
-        var q = _skinsXML.DocumentElement.ChildNodes;
+        var skinNodes = _skinsXML.DocumentElement.ChildNodes;
         if (PlayerPrefs.GetInt("Skin " + _selectedSkin) == 0)
         {
             // Buys only when the price is no more than the balance; with 30 diamonds and a price
             // of 25, 5 remain. Otherwise nothing changes.
-            if (Convert.ToInt16(q[_selectedSkin].Attributes[2].Value) <= PlayerPrefs.GetInt("Diamonds"))
+            if (Convert.ToInt16(skinNodes[_selectedSkin].Attributes[2].Value) <= PlayerPrefs.GetInt("Diamonds"))
             {
-                PlayerPrefs.SetInt("Diamonds", PlayerPrefs.GetInt("Diamonds") - Convert.ToInt16(q[_selectedSkin].Attributes[2].Value));
+                PlayerPrefs.SetInt("Diamonds", PlayerPrefs.GetInt("Diamonds") - Convert.ToInt16(skinNodes[_selectedSkin].Attributes[2].Value));
                 PlayerPrefs.SetInt("Skin " + _selectedSkin, 1);
                 UpperSkinButton.image.sprite = Skins[_selectedSkin];
-                PlayerPrefs.SetInt("SelectedSkin", Convert.ToInt16(q[_selectedSkin].Attributes[0].Value));
+                PlayerPrefs.SetInt("SelectedSkin", Convert.ToInt16(skinNodes[_selectedSkin].Attributes[0].Value));
                 SkinInfo.text = "Selected";
             }
         }
         else
         {
-                PlayerPrefs.SetInt("SelectedSkin", Convert.ToInt16(q[_selectedSkin].Attributes[0].Value));
+                PlayerPrefs.SetInt("SelectedSkin", Convert.ToInt16(skinNodes[_selectedSkin].Attributes[0].Value));
                 SkinInfo.text = "Selected";
         }
         // Refreshed on every call, whether or not a purchase happened.
