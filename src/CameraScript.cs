@@ -16,7 +16,7 @@ public class CameraScript : MonoBehaviour
 	void Start ()
 	{
 		//Setting of camera's perspective for different aspect ratios
-		switch (((float)Screen.width / (float)Screen.height).ToString ("0.00")) {
+		switch (((float)Screen.width / Screen.height).ToString ("0.00")) {
 		case "1.67":
 			GetComponent <Camera> ().orthographicSize = 11.44f;
 			transform.position = new Vector3 (0f, -0.52f, -1f);

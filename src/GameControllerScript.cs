@@ -33,7 +33,7 @@ public class GameControllerScript : MonoBehaviour
 		//Start the game
 		Instantiate (Player, new Vector2 (0.0f, -9.8f), Quaternion.identity);
 		//Setting score's corrector for aspect ratios
-		switch (((float)Screen.width / (float)Screen.height).ToString ("0.00")) {
+		switch (((float)Screen.width / Screen.height).ToString ("0.00")) {
 		case "1.67":
 			_scoreCorrector = -1;
 			break;

@@ -66,7 +66,7 @@ public class GameUI : MonoBehaviour
 
 	public void GameOverAfterRespawn ()
 	{
-		if ((RespawnCanvas.enabled && !PlayGameCanvas.enabled))
+		if (RespawnCanvas.enabled && !PlayGameCanvas.enabled)
 			GameOver ();
 	}
 
