@@ -92,8 +92,8 @@ public class PlayerScript : MonoBehaviour
         }
         else
         {
-            // Subtracting a negated term adds 0.3 times the input to the air speed each frame.
-            _rigidbody.velocity = new Vector2(_rigidbody.velocity.x - -_move * 0.3f, _rigidbody.velocity.y);
+            // Adds 0.3 times the input to the air speed each frame.
+            _rigidbody.velocity = new Vector2(_rigidbody.velocity.x + _move * 0.3f, _rigidbody.velocity.y);
             Ball.transform.Rotate(0, 0, -_rigidbody.velocity.x * (RotationSpeed / 3) * Time.deltaTime);
         }
     }
